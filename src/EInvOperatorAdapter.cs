@@ -4,7 +4,6 @@ namespace Erp.Adapters
     using System.Data;
     using Ice.Lib.Framework;
     using Ice.Lib.Searches;
-    using Ice.Lib.ExtendedProps;
     using Ice;
     using Ice.Core;
     using Epicor.ServiceModel.Channels;
