@@ -31,6 +31,7 @@ namespace Epicor.ServiceModel.Channels
             return (T)ds;
         }
 
+        // The stand-in opens no channel, so there is nothing to close.
         public void Dispose()
         {
         }
