@@ -109,18 +109,18 @@ namespace Erp.Adapters
         
         public bool GetEInvOperator(string operatorCode)
         {
-            Erp.BO.EInvOperatorDataSet localvariableds;
+            Erp.BO.EInvOperatorDataSet serverData;
             bool returnValue = true;
             try
             {
                 // Clearing first means a failed or empty lookup leaves no rows from the previously
                 // loaded operator in the shared data set that bound screens read.
                 this.eInvOperatorData.Clear();
-                localvariableds = this.eInvOperatorBO.GetByID(operatorCode);
+                serverData = this.eInvOperatorBO.GetByID(operatorCode);
                 // Merge with preserveChanges false lets server values overwrite local rows, and
                 // MissingSchemaAction.Ignore drops any table or column the local schema lacks
                 // instead of adding it.
-                this.eInvOperatorData.Merge(localvariableds, false, MissingSchemaAction.Ignore);
+                this.eInvOperatorData.Merge(serverData, false, MissingSchemaAction.Ignore);
             }
             catch (System.Exception exception)
             {
