@@ -89,7 +89,7 @@ namespace Erp.Adapters
                 // Set only after the proxy is created, so a failed connect can be retried.
                 this.isConnected = true;
             }
-            catch (System.Exception exception)
+            catch (System.Exception)
             {
                 throw;
             }
@@ -122,7 +122,7 @@ namespace Erp.Adapters
                 // instead of adding it.
                 this.eInvOperatorData.Merge(serverData, false, MissingSchemaAction.Ignore);
             }
-            catch (System.Exception exception)
+            catch (System.Exception)
             {
                 returnValue = false;
                 // The rethrow means the method never returns false; callers see either true or the
